@@ -36,7 +36,7 @@ namespace JSON_Formatter
                 Clipboard.Clear();
 
                 //Rebind clipboard value to formatted JSON
-                Clipboard.SetText(formatted_json);
+                Clipboard.SetDataObject(formatted_json, true);
             }
             catch (Exception e)
             {
@@ -52,11 +52,10 @@ namespace JSON_Formatter
             using (var stringReader = new StringReader(raw_json))
             using (var stringWriter = new StringWriter())
             {
-                var jsonReader = new JsonTextReader(stringReader);
+                var jsonReader = new JsonTextReader(stringReader) { DateParseHandling = DateParseHandling.None };
                 var jsonWriter = new JsonTextWriter(stringWriter) { Formatting = Formatting.Indented };
-                // WriteToken copies only the first complete JSON value from the reader, so any
-                // trailing text after it is neither written nor checked, while malformed input
-                // throws and reaches the caller's catch.
+                // WriteToken reads the reader to its end, so malformed input and any text after
+                // the first value both throw and reach the caller's catch.
                 jsonWriter.WriteToken(jsonReader);
                 return stringWriter.ToString();
             }
